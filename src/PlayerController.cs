@@ -91,9 +91,7 @@ public class PlayerController : MonoBehaviour
             gameOverScreen.Setup();
         }
 
-        // The axis value is already multiplied by moveSpeed here, and FixedUpdate multiplies
-        // again, so speed grows with its square: moveSpeed 5 at full input gives velocity 25.
-        horizontalMovement = Input.GetAxis("Horizontal") * moveSpeed;
+        horizontalMovement = Input.GetAxis("Horizontal");
         Flip();
         isGrounded = IsGrounded();
 

@@ -11,6 +11,10 @@ public class StatHolder : MonoBehaviour
 
     void Awake()
     {
+        foreach (StatInstance Stat in mesStats)
+        {
+            Stat.valeurActuel = Stat.valeurStart;
+        }
     }
 
     public StatInstance GetInstance(StatTypeSO type)
@@ -51,9 +55,9 @@ public class StatHolder : MonoBehaviour
                 {
                     Stat.onModify();
                 }
-                // onZero fires only for exactly zero, so a value that jumps from 5 to -3 never
-                // triggers it.
-                if (Stat.valeurActuel == 0)
+                // onZero fires whenever the value runs out, so a value that jumps from 5 to -3
+                // triggers it too.
+                if (Stat.valeurActuel <= 0)
                 {
                     if (Stat.onZero != null)
                     {
@@ -76,7 +80,7 @@ public class StatHolder : MonoBehaviour
                     Stat.onModify();
                     
                 }
-                if (Stat.valeurActuel == 0)
+                if (Stat.valeurActuel <= 0)
                 {
                     if (Stat.onZero != null)
                     {

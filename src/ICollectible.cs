@@ -1,0 +1,7 @@
+/// <summary>
+/// A pick-up that acts on the player who touches it.
+/// </summary>
+public interface ICollectible
+{
+    void Collect(PlayerController player);
+}
