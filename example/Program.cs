@@ -33,7 +33,8 @@ public static class Program
                 Console.WriteLine("type: <seconds> [left|right] [jump] [fire] [yeah], or click start|quit|restart");
                 continue;
             }
-            Console.WriteLine(Show());
+            if (!quitting)
+                Console.WriteLine(Show());
         }
     }
 
