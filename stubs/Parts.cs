@@ -17,10 +17,10 @@ namespace UnityEngine
         public void AddForce(Vector2 force) => velocity += force * Host.FrameTime;
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        public abstract Bounds bounds { get; }
     }
 
     public class BoxCollider2D : Collider2D
