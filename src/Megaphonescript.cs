@@ -10,9 +10,8 @@ public class Megaphonescript : MonoBehaviour, ICollectible
     
     public void Collect(PlayerController player)
     {
-        // The boost is applied on every call, even though the destroy coroutine only starts once.
-        player.BoostDamage(boost_damage);
         if (!hasalreadybeenactivated) {
+            player.BoostDamage(boost_damage);
             StartCoroutine(DestroyWithSound());
             hasalreadybeenactivated = true;
         }

@@ -37,8 +37,11 @@ public class PickupTests
     [Fact]
     public void TheMegaphoneDoublesPowerForTenSeconds()
     {
-        PlayerController player = Play.Level();
-        Take("MegaphonePickup", 45, 0.5f);
+        PlayerController player = Play.Level(45);
+        Play.Wait(0.1f);
+        player.transform.position = new Vector3(40, 1, 0);
+        Play.Wait(0.1f);
+        Take("MegaphonePickup", 45, 0.3f);
         Transform icon = player.ui.GetComponentInChildren<MegaphoneImage>().transform;
         Assert.Equal((2f, 22f), (player.power, icon.localScale.x));
         Play.Wait(9.7f);
