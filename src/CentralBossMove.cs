@@ -19,6 +19,7 @@ public class CentralBossMove : MonoBehaviour
         // The short first move brings the object to firstTarget quickly before it starts the 5 s
         // back-and-forth loop.
         transform.DOMove(firstTarget.transform.position, 0.1f).SetEase(Ease.Linear);
+        yield return new WaitForSeconds(0.1f);
         while (true)
         {
             transform.DOMove(firstTarget.transform.position, 5f).SetEase(Ease.Linear);
