@@ -17,7 +17,8 @@ public class BarStatDisplayer : MonoBehaviour
     public virtual void UpdateBar()
     {
         _slider.DOValue(holderToRepresent.GetInstance(typeToGet).valeurActuel,0.3f).SetEase(Ease.InOutSine);
-        // The inverted ease makes the bar pop to 1.2 and settle back.
+        // The inverted ease makes the bar pop to 1.2 and settle back to its normal size.
+        _slider.transform.localScale = Vector3.one;
         _slider.transform.DOScale(new Vector3(1.2f, 1.2f, 1), 0.2f).SetEase(easeCurb).SetInverted(true);
     }
     void Start()
