@@ -39,6 +39,7 @@ public class PlayerController : MonoBehaviour
 
     public bool hasHeadphones = false;
     public bool isBoosted = false;
+    private int activeBoosts = 0;
 
 
     public BoxCollider2D m_boxCollider;
@@ -321,11 +322,12 @@ public class PlayerController : MonoBehaviour
         ui.GetComponentInChildren<MegaphoneImage>().AnimationSpawn();
         power = power * boost_damage;
         isBoosted = true;
+        activeBoosts++;
         yield return new WaitForSeconds(10f); 
 
-        ui.GetComponentInChildren<MegaphoneImage>().AnimationDespawn();
+        if (--activeBoosts == 0) ui.GetComponentInChildren<MegaphoneImage>().AnimationDespawn();
         power = power / boost_damage;
-        isBoosted = false;
+        isBoosted = activeBoosts > 0;
 
     }
 
