@@ -76,7 +76,7 @@ public static class Program
         string music = player.mainmusic.isPlaying ? "main" : player.bossmusic.isPlaying ? "boss" : "none";
         string screen = Scenes.gameOver.gameObject.activeSelf ? "game over: " + Scenes.gameOver.text.text
             : Scenes.levelCompleted.gameObject.activeSelf ? "level completed: " + Scenes.levelCompleted.text.text : "none";
-        return $"Level1 {time} | player {(player == null ? "gone" : player.transform.position.ToString())} Vie {Stat(stats, "Vie")} Yeah {Stat(stats, "Yeah")} Score {Stat(stats, "Score")}"
+        return $"Level1 {time} | player {(player == null ? "gone" : $"{player.transform.position} speed {player.animator.GetFloat("Speed")}")} Vie {Stat(stats, "Vie")} Yeah {Stat(stats, "Yeah")} Score {Stat(stats, "Score")}"
             + $" | score text {Scenes.score.GetComponent<TextMeshProUGUI>().text} time text {player.playertime.GetComponent<TextMeshProUGUI>().text} | icons [{icons}] | power {player.power} | rats {rats} | boss {boss}"
             + $" | music {music}, snapshot {player.audiomixer.current?.name} | screen {screen}";
     }
