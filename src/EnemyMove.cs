@@ -224,7 +224,7 @@ public class EnemyMove : MonoBehaviour, IDamageable
             float pitch = UnityEngine.Random.value * 0.2f + 0.9f;
             soundEffect.pitch = pitch;
             soundEffect.Play();
-            Debug.Log(Vector2.Distance(playerPos, (Vector2)gameObject.transform.position));
+            Debug.Log(Vector2.Distance(playerPos, gameObject.transform.position));
         }
 
         var maxDistance = (Vector3)(playerPos) - transform.position;
@@ -256,7 +256,7 @@ public class EnemyMove : MonoBehaviour, IDamageable
             float pitch = UnityEngine.Random.value * 0.2f + 0.9f;
             soundEffect.pitch = pitch;
             soundEffect.Play();
-            Debug.Log(Vector2.Distance(playerPos, (Vector2)gameObject.transform.position));
+            Debug.Log(Vector2.Distance(playerPos, gameObject.transform.position));
         }
 
         GameObject savate = Instantiate(savatePrefab);

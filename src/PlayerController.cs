@@ -161,7 +161,7 @@ public class PlayerController : MonoBehaviour
     private bool IsGrounded()
     {
         Bounds bounds = m_boxCollider.bounds;
-        Vector2 raycastOrigin = (Vector2)bounds.center;
+        Vector2 raycastOrigin = bounds.center;
         float raycastDistance = bounds.extents.y + m_GroundedRaycastDistance;
 
         RaycastHit2D raycast = Physics2D.Raycast(raycastOrigin, Vector2.down, raycastDistance, LayerMask.GetMask("Plateforms") | LayerMask.GetMask("Buildings") | LayerMask.GetMask("Enemies"));

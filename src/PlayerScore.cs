@@ -13,7 +13,7 @@ public class PlayerScore : MonoBehaviour
 
     public void UpdateText()
     {
-        scoreText.text = ((float)holderToRepresent.GetInstance(typeToGet).valeurActuel).ToString();
+        scoreText.text = holderToRepresent.GetInstance(typeToGet).valeurActuel.ToString();
         transform.DOShakeScale(0.2f, 10, 5, 90, true);
     }
     void Start()

@@ -33,7 +33,7 @@ public class Yeahline : MonoBehaviour
     public void setDamage(float damage)
     {
         // The damage is truncated to an int, so 2.9 deals 2.
-        m_AttackStrength = ((int) damage) * 1;
+        m_AttackStrength = (int)damage;
     }
 
 
