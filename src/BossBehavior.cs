@@ -57,8 +57,7 @@ public class BossBehavior : MonoBehaviour, IDamageable
         Destroy(statCanvas.gameObject);
         // The remaining time is cast to int before it is multiplied, so 12.7 seconds at a
         // multiplier of 100 gives 1200.
-        int bonus = (int)player.timeRemaining*time_multiplier;
-        player.AddScore(bonus);
+        player.AddScore((int)player.timeRemaining*time_multiplier);
         // The completion screen is set up before the player is destroyed, because the score is
         // read from the player just above.
         levelCompletedScreen.Setup();
@@ -112,8 +111,7 @@ public class BossBehavior : MonoBehaviour, IDamageable
             if (isActivated)
             {
                 // The pitch is picked at random from 0.8 to 1.2.
-                float pitch = Random.value * 0.4f + 0.8f;
-                attackboss.pitch = pitch;
+                attackboss.pitch = Random.value * 0.4f + 0.8f;
                 attackboss.Play();
                 anim.SetBool("isAttacking", true);
                 // The single aimed shot is chosen three times out of four, and the six-note ring

@@ -184,8 +184,7 @@ public class EnemyMove : MonoBehaviour, IDamageable
 
     IEnumerator DestroyWithSound()
     {
-        float pitch = UnityEngine.Random.value * 0.4f + 0.8f;
-        rattledeath.pitch = pitch;
+        rattledeath.pitch = UnityEngine.Random.value * 0.4f + 0.8f;
         rattledeath.Play();
         gameObject.GetComponent<SpriteRenderer>().enabled = false;
         gameObject.GetComponent<BoxCollider2D>().enabled = false;
@@ -221,14 +220,10 @@ public class EnemyMove : MonoBehaviour, IDamageable
     {
         if (inrangeofsound)
         {
-            float pitch = UnityEngine.Random.value * 0.2f + 0.9f;
-            soundEffect.pitch = pitch;
+            soundEffect.pitch = UnityEngine.Random.value * 0.2f + 0.9f;
             soundEffect.Play();
             Debug.Log(Vector2.Distance(playerPos, gameObject.transform.position));
         }
-
-        var maxDistance = (Vector3)(playerPos) - transform.position;
-        var distance = transform.InverseTransformPoint(transform.position + maxDistance).magnitude;
 
         GameObject savate = Instantiate(savatePrefab);
         // The angle is a random value from 0 up to just under π/2, so the slipper is thrown upward
@@ -253,8 +248,7 @@ public class EnemyMove : MonoBehaviour, IDamageable
     {
         if (inrangeofsound)
         {
-            float pitch = UnityEngine.Random.value * 0.2f + 0.9f;
-            soundEffect.pitch = pitch;
+            soundEffect.pitch = UnityEngine.Random.value * 0.2f + 0.9f;
             soundEffect.Play();
             Debug.Log(Vector2.Distance(playerPos, gameObject.transform.position));
         }

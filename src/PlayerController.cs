@@ -115,8 +115,7 @@ public class PlayerController : MonoBehaviour
 
         }
 
-        float currentvelocityX = Mathf.Abs(rb.velocity.x);
-        animator.SetFloat("Speed", currentvelocityX);
+        animator.SetFloat("Speed", Mathf.Abs(rb.velocity.x));
 
 
 
@@ -199,8 +198,7 @@ public class PlayerController : MonoBehaviour
             if (Time.time >= m_NextShotTime)
             {
                 // Pitch is randomized within 0.8 to 1.2 so repeated shots do not sound identical.
-                float attackpitch = UnityEngine.Random.value * 0.4f + 0.8f;
-                attack.pitch = attackpitch;
+                attack.pitch = UnityEngine.Random.value * 0.4f + 0.8f;
                 attack.Play();
                 SpawnBullet();
                 m_NextShotTime = Time.time + m_FireRate;

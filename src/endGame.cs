@@ -17,10 +17,8 @@ public class endGame : MonoBehaviour
 
         if (player != null)
         {
-            float timeRemaining = player.timeRemaining;
-
             // Fractions are dropped: 42.7 seconds with multiplier 10 adds 420 points.
-            player.AddScore(((int)timeRemaining) * time_multiplier);
+            player.AddScore(((int)player.timeRemaining) * time_multiplier);
             levelCompletedScreen.Setup();
 
             Destroy(player.gameObject);
