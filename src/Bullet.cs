@@ -61,10 +61,10 @@ public class Bullet : MonoBehaviour
             // direction.
             if (!m_FacingRight)
             {
-                Transform bulletTransform = explodeSpawned.GetComponent<Transform>();
-                Vector3 theScale = bulletTransform.localScale;
+                Transform explodeTransform = explodeSpawned.GetComponent<Transform>();
+                Vector3 theScale = explodeTransform.localScale;
                 theScale.x *= -1;
-                bulletTransform.localScale = theScale;
+                explodeTransform.localScale = theScale;
             }
             Destroy(explodeSpawned, 0.3f); // 0.3 sec corresponds to the length of the explosion sprites animation
             Destroy(gameObject); // destroy the bullet

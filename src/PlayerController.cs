@@ -236,11 +236,11 @@ public class PlayerController : MonoBehaviour
     {
        if (Input.GetButtonDown("Fire2"))
         {
-            StatInstance typeToUse = statHolder.GetInstance("Yeah");
+            StatInstance yeahStat = statHolder.GetInstance("Yeah");
             // The special attack needs a full gauge of at least 100 and spends the whole gauge,
             // bringing it to zero.
-            if (typeToUse.valeurActuel >= 100) { 
-                statHolder.IncrementStat(-typeToUse.valeurActuel, "Yeah");
+            if (yeahStat.valeurActuel >= 100) { 
+                statHolder.IncrementStat(-yeahStat.valeurActuel, "Yeah");
                 SpawnYeah();
             }
        }
@@ -281,12 +281,12 @@ public class PlayerController : MonoBehaviour
         if (!hasHeadphones)
         {
             statHolder.IncrementStat(-damage, "Vie");
-            StatInstance typeToUse = statHolder.GetInstance("Vie");
+            StatInstance lifeStat = statHolder.GetInstance("Vie");
 
             // The inverted tween flashes red and returns to the original colour.
             GetComponent<SpriteRenderer>().DOBlendableColor(Color.red, 0.3f).SetEase(Ease.InOutSine).SetInverted(true);
 
-            if (typeToUse.valeurActuel <= 0) {
+            if (lifeStat.valeurActuel <= 0) {
                 Destroy(gameObject);
                 gameOverScreen.Setup();
 
