@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f;
         public bool isKinematic;
 
         // A force changes the velocity by force / mass times the step; the mass is 1.
@@ -109,7 +108,7 @@ namespace UnityEngine
             foreach (Rigidbody2D body in Host.Live<Rigidbody2D>())
             {
                 if (!body.isKinematic)
-                    body.velocity += Vector2.down * (9.81f * body.gravityScale * step);
+                    body.velocity += Vector2.down * (9.81f * step);
                 body.transform.position += (Vector3)(body.velocity * step);
                 if (body.isKinematic)
                     continue;
